@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class CleanHair : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+	void OnTriggerStay2D(Collider2D other)
+	{
+		if(other.gameObject.name == "HairClean"){
+			Color dak = other.GetComponent<SpriteRenderer>().color;
+			// Alpha drops 0.01 per callback. From 1.0 the hair is destroyed at 0.3, after about 70
+			// callbacks.
+			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.01f);
+			other.GetComponent<SpriteRenderer>().color = dak;
+			if(dak.a <=  0.3f){
+				Destroy(other.gameObject);
+			}
+		}
+	}
+}
