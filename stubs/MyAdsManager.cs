@@ -2,20 +2,20 @@
 // whether the banner shows, how many full-screen ads were shown, how many times more games were opened.
 public static class MyAdsManager
 {
-    public static bool BannerShown { get; private set; }
-    public static int MoreGameCalls { get; private set; }
-    static int numAdsShow;
+	public static bool BannerShown { get; private set; }
+	public static int MoreGameCalls { get; private set; }
+	static int numAdsShow;
 
-    public static void ShowBanner() { BannerShown = true; }
-    public static void HideBanner() { BannerShown = false; }
-    public static void ShowMoreGame() { MoreGameCalls++; }
-    public static void ShowInterstitial() { numAdsShow++; }
-    public static int GetNumAdsShow() { return numAdsShow; }
+	public static void ShowBanner() { BannerShown = true; }
+	public static void HideBanner() { BannerShown = false; }
+	public static void ShowMoreGame() { MoreGameCalls++; }
+	public static void ShowInterstitial() { numAdsShow++; }
+	public static int GetNumAdsShow() { return numAdsShow; }
 
-    internal static void Reset()
-    {
-        BannerShown = false;
-        MoreGameCalls = 0;
-        numAdsShow = 0;
-    }
+	internal static void Reset()
+	{
+		BannerShown = false;
+		MoreGameCalls = 0;
+		numAdsShow = 0;
+	}
 }
