@@ -65,10 +65,7 @@ namespace UnityEngine
 			RunInvokes();
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToList())
 			{
-				if (!coroutines.Contains(c)) continue;
-				WWW wait = c.Value.Current as WWW;
-				if (c.Key == null || (wait != null && !wait.isDone)) continue;
-				if (!c.Value.MoveNext()) coroutines.Remove(c);
+				if (coroutines.Contains(c) && !c.Value.MoveNext()) coroutines.Remove(c);
 			}
 			EndOfFrame();
 		}
@@ -157,18 +154,14 @@ namespace UnityEngine
 		{
 			bool received = false;
 			if (!go.activeInHierarchy) return false;
-			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
-			{
-				if (b.destroyed) continue;
-				received |= b.Call(method, value);
-			}
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) received |= b.Call(method, value);
 			return received;
 		}
 
 		static IEnumerable<MonoBehaviour> Running()
 		{
 			return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList())
-				.Where(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy);
+				.Where(b => b.enabled && b.gameObject.activeInHierarchy);
 		}
 
 		static bool Live(Collider2D c) { return c != null && c.enabled && c.gameObject.activeInHierarchy; }
@@ -180,10 +173,9 @@ namespace UnityEngine
 			Invocation next;
 			while ((next = invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).FirstOrDefault()) != null)
 			{
-				if (next.owner == null) invokes.Remove(next);
-				else if (next.repeat > 0f) next.due += next.repeat;
+				if (next.repeat > 0f) next.due += next.repeat;
 				else invokes.Remove(next);
-				if (next.owner != null) next.owner.Call(next.method);
+				next.owner.Call(next.method);
 			}
 		}
 
@@ -191,10 +183,12 @@ namespace UnityEngine
 		{
 			foreach (Object o in destroyQueue.ToList()) Remove(o);
 			destroyQueue.Clear();
-			if (levelToLoad == null) return;
 			string level = levelToLoad;
 			levelToLoad = null;
-			foreach (GameObject go in objects.Where(o => !o.keepOnLoad).ToList()) Remove(go);
+			if (level != null) foreach (GameObject go in objects.Where(o => !o.keepOnLoad).ToList()) Remove(go);
+			invokes.RemoveAll(i => i.owner == null);
+			coroutines.RemoveAll(k => k.Key == null);
+			if (level == null) return;
 			touching.Clear();
 			Application.loadedLevelName = level;
 			if (LevelLoaded != null) LevelLoaded(level);
@@ -209,8 +203,6 @@ namespace UnityEngine
 				objects.Remove(go);
 			}
 			else if (o is Component c) c.gameObject.components.Remove(c);
-			invokes.RemoveAll(i => i.owner == null);
-			coroutines.RemoveAll(k => k.Key == null);
 		}
 	}
 }
