@@ -23,12 +23,12 @@ public class ChangeDuoi : MonoBehaviour {
 	//Ham unactive tat ca cac duoi,sau do active duoi theo do
 	private void ChangeModel(){
 		// All tails are hidden first, so only one stays visible. The index advances on each call,
-		// and a call past the last entry throws.
+		// and after the last tail it goes back to the first.
 		foreach(GameObject x in duois){
 			x.SetActive(false);
 		}
 		duois[index].SetActive(true);
-		index ++;
+		index = (index + 1) % duois.Length;
 		soundPlay.PlayAudioFinishAction();
 		eff.CreatEff(this.transform);
 		if(mom != null){

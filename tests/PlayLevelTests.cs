@@ -303,6 +303,10 @@ public class PlayLevelTests : SceneTest
 		tails.SendMessage("ChangeModel");
 		Assert.True(!tails.duois[0].activeSelf && tails.duois[1].activeSelf);
 		AssertFinish(sound, tails);
+		Engine.Frame(0.02f);
+		tails.SendMessage("ChangeModel");
+		Assert.True(tails.duois[0].activeSelf && !tails.duois[1].activeSelf);
+		AssertFinish(sound, tails);
 		pick.ChangeModel();
 		Assert.Equal(new[] { false, false, true }, model.Items.Select(i => i.activeSelf));
 		next.ChangeModel();
