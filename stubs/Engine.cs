@@ -31,6 +31,9 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
 		static readonly List<KeyValuePair<Collider2D, Collider2D>> touching = new List<KeyValuePair<Collider2D, Collider2D>>();
+		static readonly List<KeyValuePair<Collider2D, Collider2D>> entering = new List<KeyValuePair<Collider2D, Collider2D>>();
+		const float physicsStep = 0.02f;
+		static float physicsTime;
 		static readonly HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static float realTime;
@@ -41,7 +44,8 @@ namespace UnityEngine
 		public static bool QuitCalled { get; internal set; }
 		public static readonly List<string> OpenedUrls = new List<string>();
 
-		/// <summary>One frame of the given seconds: Start, trigger stays, Update, due Invokes, coroutines, then destroys and a level load.</summary>
+		/// <summary>One frame of the given seconds: Start, a physics step (trigger enters and stays) for each 0.02 s of scaled time,
+		/// Update, due Invokes, coroutines, then destroys and a level load. A script's exception is logged and the frame goes on.</summary>
 		public static void Frame(float seconds)
 		{
 			realTime += seconds;
@@ -55,17 +59,21 @@ namespace UnityEngine
 				b.started = true;
 				b.Call("Start");
 			}
-			foreach (KeyValuePair<Collider2D, Collider2D> pair in touching.ToList())
+			for (physicsTime += Time.deltaTime; physicsTime >= physicsStep - 1e-5f; physicsTime -= physicsStep)
 			{
-				if (!Live(pair.Key) || !Live(pair.Value)) continue;
-				Dispatch(pair.Key.gameObject, "OnTriggerStay2D", pair.Value);
-				Dispatch(pair.Value.gameObject, "OnTriggerStay2D", pair.Key);
+				foreach (KeyValuePair<Collider2D, Collider2D> pair in touching.ToList())
+				{
+					if (!Live(pair.Key) || !Live(pair.Value)) continue;
+					bool enter = entering.Remove(pair);
+					Dispatch(pair.Key.gameObject, enter ? "OnTriggerEnter2D" : "OnTriggerStay2D", pair.Value);
+					Dispatch(pair.Value.gameObject, enter ? "OnTriggerEnter2D" : "OnTriggerStay2D", pair.Key);
+				}
 			}
 			foreach (MonoBehaviour b in Running().Where(b => b.started)) b.Call("Update");
 			RunInvokes();
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToList())
 			{
-				if (coroutines.Contains(c) && !c.Value.MoveNext()) coroutines.Remove(c);
+				if (coroutines.Contains(c) && !Step(c.Value)) coroutines.Remove(c);
 			}
 			EndOfFrame();
 		}
@@ -101,12 +109,18 @@ namespace UnityEngine
 			Release(go);
 		}
 
-		/// <summary>Makes the two colliders overlap: OnTriggerEnter2D to both sides now, OnTriggerStay2D each frame after.</summary>
+		/// <summary>Makes the two colliders overlap: OnTriggerEnter2D to both sides now (while paused, at the first physics step),
+		/// OnTriggerStay2D each physics step after.</summary>
 		public static void Touch(GameObject a, GameObject b)
 		{
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (!Live(ca) || !Live(cb) || touching.Any(p => p.Key == ca && p.Value == cb)) return;
 			touching.Add(new KeyValuePair<Collider2D, Collider2D>(ca, cb));
+			if (Time.timeScale == 0f)
+			{
+				entering.Add(touching.Last());
+				return;
+			}
 			Dispatch(a, "OnTriggerEnter2D", cb);
 			Dispatch(b, "OnTriggerEnter2D", ca);
 		}
@@ -114,8 +128,9 @@ namespace UnityEngine
 		public static void Part(GameObject a, GameObject b)
 		{
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
-			if (touching.RemoveAll(p => (p.Key == ca && p.Value == cb) || (p.Key == cb && p.Value == ca)) == 0) return;
-			if (Live(ca) && Live(cb))
+			Predicate<KeyValuePair<Collider2D, Collider2D>> same = p => (p.Key == ca && p.Value == cb) || (p.Key == cb && p.Value == ca);
+			if (touching.RemoveAll(same) == 0) return;
+			if (entering.RemoveAll(same) == 0 && Live(ca) && Live(cb))
 			{
 				Dispatch(a, "OnTriggerExit2D", cb);
 				Dispatch(b, "OnTriggerExit2D", ca);
@@ -133,6 +148,8 @@ namespace UnityEngine
 			invokes.Clear();
 			coroutines.Clear();
 			touching.Clear();
+			entering.Clear();
+			physicsTime = 0f;
 			keysPressed.Clear();
 			keysDown.Clear();
 			PlayerPrefs.DeleteAll();
@@ -156,6 +173,20 @@ namespace UnityEngine
 			if (!go.activeInHierarchy) return false;
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) received |= b.Call(method, value);
 			return received;
+		}
+
+		/// <summary>One step of a coroutine; an exception is logged and ends it.</summary>
+		internal static bool Step(IEnumerator routine)
+		{
+			try
+			{
+				return routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e);
+				return false;
+			}
 		}
 
 		static IEnumerable<MonoBehaviour> Running()
@@ -190,6 +221,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(k => k.Key == null);
 			if (level == null) return;
 			touching.Clear();
+			entering.Clear();
 			Application.loadedLevelName = level;
 			if (LevelLoaded != null) LevelLoaded(level);
 		}

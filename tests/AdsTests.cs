@@ -84,21 +84,23 @@ public class AdsTests : SceneTest
 	}
 
 	[Fact]
-	public void LoadAdsInApp_ZoneB_AReplyOf1000CharactersOrMoreIsIgnored()
+	public void LoadAdsInApp_ZoneB_AReplyOf1000CharactersOrMoreIsIgnored_AMissingSheetLeavesEmptyEntries()
 	{
 		using LocalServer server = new LocalServer();
 		server.Files["/sheet.png"] = Png(8, 8);
 		string reply = ZoneBXml(server);
 		server.Add("/long.xml", reply.Replace("<ads>", "<ads>" + new string(' ', 1000 - reply.Length)));
 		server.Add("/short.xml", reply.Replace("<ads>", "<ads>" + new string(' ', 999 - reply.Length)));
+		server.Add("/nosheet.xml", reply.Replace("sheet.png", "none.png"));
 		server.Online();
-		foreach (string path in new[] { "/long.xml", "/short.xml" })
+		foreach (string path in new[] { "/long.xml", "/short.xml", "/nosheet.xml" })
 		{
 			LoadAdsInApp_ZoneB loader = Add<LoadAdsInApp_ZoneB>("Loader");
 			loader.LinkServer = server.Url(path);
 			Activate(loader);
 			Engine.Run(0.1f);
-			Assert.Equal(path == "/short.xml" ? 4 : 0, AppInAppGetter.LengthZoneB);
+			Assert.Equal(path == "/long.xml" ? 0 : 4, AppInAppGetter.LengthZoneB);
+			Assert.Equal(path == "/nosheet.xml", AppInAppGetter.LengthZoneB > 0 && AppInAppGetter.games_zoneB.All(g => g == null));
 		}
 	}
 

@@ -65,6 +65,9 @@ public class PlayLevelTests : SceneTest
 		tub.transform.position = Vector3.zero;
 
 		Rub(sponge, spots[0], 40);
+		Time.timeScale = 0f;
+		Rub(sponge, spots[1], 40);
+		Time.timeScale = 1f;
 		Assert.True(spots[0] != null && !sponge.Bubbles[0].activeSelf);
 		Rub(sponge, spots[1], 45);
 		Engine.Frame(0.02f);
