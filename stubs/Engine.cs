@@ -64,9 +64,9 @@ namespace UnityEngine
 				foreach (KeyValuePair<Collider2D, Collider2D> pair in touching.ToList())
 				{
 					if (!Live(pair.Key) || !Live(pair.Value)) continue;
-					bool enter = entering.Remove(pair);
-					Dispatch(pair.Key.gameObject, enter ? "OnTriggerEnter2D" : "OnTriggerStay2D", pair.Value);
-					Dispatch(pair.Value.gameObject, enter ? "OnTriggerEnter2D" : "OnTriggerStay2D", pair.Key);
+					string message = entering.Remove(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D";
+					Dispatch(pair.Key.gameObject, message, pair.Value);
+					Dispatch(pair.Value.gameObject, message, pair.Key);
 				}
 			}
 			foreach (MonoBehaviour b in Running().Where(b => b.started)) b.Call("Update");
@@ -115,10 +115,11 @@ namespace UnityEngine
 		{
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (!Live(ca) || !Live(cb) || touching.Any(p => p.Key == ca && p.Value == cb)) return;
-			touching.Add(new KeyValuePair<Collider2D, Collider2D>(ca, cb));
+			KeyValuePair<Collider2D, Collider2D> pair = new KeyValuePair<Collider2D, Collider2D>(ca, cb);
+			touching.Add(pair);
 			if (Time.timeScale == 0f)
 			{
-				entering.Add(touching.Last());
+				entering.Add(pair);
 				return;
 			}
 			Dispatch(a, "OnTriggerEnter2D", cb);
