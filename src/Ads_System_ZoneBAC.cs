@@ -97,6 +97,7 @@ public class AppInAppGetter : MonoBehaviour{
 		} else {
 			CountGameIDPush_ZoneAC = 0;
 			games_zoneAC [CountGameIDPush_ZoneAC] = new GameInit (IdApp, imgAds);
+			CountGameIDPush_ZoneAC++;
 		}
 	}
 
@@ -109,6 +110,7 @@ public class AppInAppGetter : MonoBehaviour{
 		} else {
 			CountGameIDPush_ZoneACEnd = 0;
 			games_zoneACEnd [CountGameIDPush_ZoneACEnd] = new GameInit (IdApp, imgAds);
+			CountGameIDPush_ZoneACEnd++;
 		}
 	}
 
@@ -131,6 +133,7 @@ public class AppInAppGetter : MonoBehaviour{
 		} else {
 			CountGameIDPush_ZoneB = 0;
 			games_zoneB [CountGameIDPush_ZoneB] = new GameInit (IdApp, imgAds);
+			CountGameIDPush_ZoneB++;
 		}
 	}
 

@@ -89,6 +89,10 @@ public class AppInAppAds : MonoBehaviour
 				}
 				
 				SpriteGame = AdsImage.texture;
+				// The quarter shown before, cut from this texture here, is released before the next.
+				if (render.sprite != null && render.sprite.texture == SpriteGame) {
+					Destroy(render.sprite);
+				}
 				// The link needs at least 4 comma-separated entries, or the indexing below throws.
 				string[] getLink = LinkApp.Split(new string[]{","}, System.StringSplitOptions.None);
 				// The texture is read as a 2x2 grid, with Rect origin at bottom-left. For a

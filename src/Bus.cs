@@ -30,13 +30,12 @@ public class Bus : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		myRender = GetComponent<SpriteRenderer>();
-		// The saved index is read before a reset, so a reset clears the prefs but this run still
-		// starts from the old index.
-		IndexBeginMove = PlayerPrefs.GetInt("IndexBeginMove");
 		if(IsReset){
 			PlayerPrefs.SetInt("IsMoveNext",0);
 			PlayerPrefs.SetInt("IndexBeginMove",0);
 		}
+		// The saved index is read after a reset, so a reset run starts from the first stop.
+		IndexBeginMove = PlayerPrefs.GetInt("IndexBeginMove");
 		// IsMoveNext 0 means the last move went forward, so the forward array is used; 1 selects
 		// the back array.
 		if(PlayerPrefs.GetInt("IsMoveNext")==0){

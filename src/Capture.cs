@@ -50,6 +50,11 @@ public class Capture : MonoBehaviour {
 		// A cullingMask of -1 renders every layer into the render texture.
 		camera.cullingMask = -1;
 		camera.targetTexture = renderTexture;
+		// The previous capture's picture and sprite are released before a new one is made.
+		if (screenShot != null) {
+			Destroy(imgKhunghinh.sprite);
+			Destroy(screenShot);
+		}
 		// The captured image has the render texture's size, not the screen size stored in Start.
 		screenShot = new Texture2D(renderTexture.width,renderTexture.height, TextureFormat.RGB24, false);
 		camera.Render();

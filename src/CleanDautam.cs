@@ -49,8 +49,8 @@ public class CleanDautam : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other)
 	{
 		if(other.gameObject.name == "Dautam"){
-		    // The clip restarts on every stay callback while touching.
-		    if (PlayerPrefs.GetInt("IsSound") == 0 && audioClean != null && audioClean != null)
+		    // The clip is not restarted while it is still playing.
+		    if (PlayerPrefs.GetInt("IsSound") == 0 && audioClean != null && !audio.isPlaying)
 		    {
 		        audio.clip = audioClean;
 		        audio.volume = 1.0f;

@@ -68,6 +68,8 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour
     {
         yield return www;
         Debug.Log(www);
+        // On an error the four slots stay empty, and each id is pushed with no sprite.
+        mSprites = new Sprite[4];
         // check for errors
         if (www.error == null)
         {
@@ -76,7 +78,6 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour
             // The image is a 2x2 sheet. Texture y starts at the bottom, so slot 0 is top-left, 1
             // top-right, 2 bottom-left and 3 bottom-right. Example: a 512x512 sheet gives four
             // 256x256 slices.
-            mSprites = new Sprite[4];
             mSprites[2] = Sprite.Create(tex, new Rect(0, 0, tex.width / 2, tex.height / 2), new Vector2(0.5f, 0.5f));
             mSprites[3] = Sprite.Create(tex, new Rect(tex.width / 2, 0, tex.width / 2, tex.height / 2), new Vector2(0.5f, 0.5f));
             mSprites[0] = Sprite.Create(tex, new Rect(0, tex.height / 2, tex.width / 2, tex.height / 2), new Vector2(0.5f, 0.5f));

@@ -17,9 +17,9 @@ public class RemoteControlPolicy : MonoBehaviour
             TestConnect = GameObject.Find("LoadAdsApp").GetComponent<TestConnect>();
         }
 
-        // RemoteCtrl and TestConnect stay null if LoadAdsApp is absent, and these reads then
-        // throw.
-        if (RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.Off)
+        // Without LoadAdsApp, RemoteCtrl and TestConnect stay null: the button and popup take the
+        // settings' defaults (On), and Update treats the game as offline.
+        if (RemoteCtrl != null && RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.Off)
         {
             BtPrivacy.SetActive(false);
         }
@@ -28,7 +28,7 @@ public class RemoteControlPolicy : MonoBehaviour
             BtPrivacy.SetActive(true);
         }
 
-        if (RemoteCtrl.PolicyShow == LoadRemotePolicy.ParentsControl.Off)
+        if (RemoteCtrl != null && RemoteCtrl.PolicyShow == LoadRemotePolicy.ParentsControl.Off)
         {
 			if (PopUpPolicy_destroy != null)
 			{
@@ -56,12 +56,12 @@ public class RemoteControlPolicy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if ((!TestConnect.InternetConnect() || !TestConnect.Connected) && BtPrivacy.activeInHierarchy)
+        if ((TestConnect == null || !TestConnect.InternetConnect() || !TestConnect.Connected) && BtPrivacy.activeInHierarchy)
         {
             BtPrivacy.SetActive(false);
         }
 
-        if (TestConnect.Connected)
+        if (TestConnect != null && TestConnect.Connected && RemoteCtrl != null)
         {
             if (RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.On && !BtPrivacy.activeInHierarchy)
             {

@@ -35,11 +35,13 @@ public class TestConnect : MonoBehaviour
         if (www.error != null)
         {
             Connected = false;
+            www.Dispose();
             www = null;
         }
         else
         {
             Connected = true;
+            www.Dispose();
         }
         Invoke("ActiveTest", 1.5f);
     }

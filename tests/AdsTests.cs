@@ -100,7 +100,7 @@ public class AdsTests : SceneTest
 			Activate(loader);
 			Engine.Run(0.1f);
 			Assert.Equal(path == "/long.xml" ? 0 : 4, AppInAppGetter.LengthZoneB);
-			Assert.Equal(path == "/nosheet.xml", AppInAppGetter.LengthZoneB > 0 && AppInAppGetter.games_zoneB.All(g => g == null));
+			Assert.Equal(path == "/nosheet.xml", AppInAppGetter.LengthZoneB > 0 && AppInAppGetter.games_zoneB.All(g => g.GetImage() == null));
 		}
 	}
 

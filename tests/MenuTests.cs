@@ -149,17 +149,18 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void Bus_ResetClearsThePrefsButThisRunStartsFromTheSavedStop_ThenMovesBack()
+	public void Bus_MovesBackFromTheSavedStop_ResetStartsFromTheFirst()
 	{
+		PlayerPrefs.SetInt("IndexBeginMove", 2);
+		PlayerPrefs.SetInt("IsMoveNext", 1);
+		Assert.Equal(1, MapWithStops(true).LevelCurrent);
+		Assert.Equal(0, PlayerPrefs.GetInt("IndexBeginMove"));
 		PlayerPrefs.SetInt("IndexBeginMove", 2);
 		PlayerPrefs.SetInt("IsMoveNext", 1);
 		ButtonMap level1 = Add<ButtonMap>("Level1", typeof(BoxCollider2D));
 		level1.level = 1;
-		Bus bus = MapWithStops(true, level1);
+		Bus bus = MapWithStops(false, level1);
 		Assert.Equal(3, bus.LevelCurrent);
-		Assert.Equal(0, PlayerPrefs.GetInt("IndexBeginMove"));
-
-		PlayerPrefs.SetInt("IndexBeginMove", 2);
 		Engine.Press(level1.gameObject);
 		Engine.Run(3.1f);
 		Assert.Equal(new Vector3(2, 1, 0).ToString(), bus.transform.position.ToString());
@@ -259,6 +260,12 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void Policy_RemoteSettingsShowThePrivacyButtonAndHideThePopup_TermsOpenAndClose()
 	{
+		RemoteControlPolicy bare = Add<RemoteControlPolicy>("Policy");
+		bare.BtPrivacy = Obj("BtPrivacy");
+		bare.PopUpPolicy_destroy = Obj("PolicyPopup");
+		Activate(bare);
+		Engine.Frame(0.02f);
+		Assert.True(!bare.BtPrivacy.activeSelf && bare.PopUpPolicy_destroy.activeSelf);
 		using LocalServer server = new LocalServer();
 		ServeRemote(server, "On", "Off");
 		server.Online();

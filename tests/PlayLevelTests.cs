@@ -91,6 +91,7 @@ public class PlayLevelTests : SceneTest
 		gel.effTransform = gel.transform;
 		gel.ShowerActive = Add<ActiveToPlay>("Shower", typeof(BoxCollider2D));
 		gel.ShowerActive.collider2D.enabled = false;
+		gel.audioClean = Clip(1f);
 		SpriteRenderer foam = Add<SpriteRenderer>("SuatamBody", typeof(BoxCollider2D));
 		foam.tag = "2";
 		CleanHair comb = Add<CleanHair>("Comb", typeof(BoxCollider2D));
@@ -100,6 +101,8 @@ public class PlayLevelTests : SceneTest
 		Rub(gel, foam, 40);
 		Assert.True(gel.BubblesInBody[1].activeSelf && gel.ShowerActive.collider2D.enabled);
 		AssertFinish(sound, gel);
+		Engine.Run(0.3f);
+		Assert.False(gel.audio.isPlaying);
 		Rub(comb, hair, 69);
 		Assert.True(hair != null);
 		Rub(comb, hair, 3);
