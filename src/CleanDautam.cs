@@ -59,12 +59,12 @@ public class CleanDautam : MonoBehaviour {
 
 		    }
 			Check = true;
-			Color dak = other.GetComponent<SpriteRenderer>().color;
+			Color color = other.GetComponent<SpriteRenderer>().color;
 			// Alpha drops 0.012 per callback. From 1.0 it reaches 0.5 after about 42 callbacks,
 			// when the tagged bubble shows and the spot is destroyed.
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.012f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.5f){
+			color = new Color(color.r,color.g,color.b,color.a - 0.012f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.5f){
 				// Tags other than "1" to "3" show no bubble, but the spot is still destroyed.
 				if(other.gameObject.tag == "1"){
 					Bubbles[0].SetActive(true);

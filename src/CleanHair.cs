@@ -15,12 +15,12 @@ public class CleanHair : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other)
 	{
 		if(other.gameObject.name == "HairClean"){
-			Color dak = other.GetComponent<SpriteRenderer>().color;
+			Color color = other.GetComponent<SpriteRenderer>().color;
 			// Alpha drops 0.01 per callback. From 1.0 the hair is destroyed at 0.3, after about 70
 			// callbacks.
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.01f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.3f){
+			color = new Color(color.r,color.g,color.b,color.a - 0.01f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.3f){
 				Destroy(other.gameObject);
 			}
 		}

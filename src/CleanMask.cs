@@ -51,10 +51,10 @@ public class CleanMask : MonoBehaviour {
 		// In phase one, Target fades 0.01 per callback, from 1.0 to 0 in about 100 callbacks.
 		// DoneAction1 then switches to phase two.
 		if(other.Equals(Target) && !DoneAction1){
-			Color dak = other.GetComponent<SpriteRenderer>().color;
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.01f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.0f){
+			Color color = other.GetComponent<SpriteRenderer>().color;
+			color = new Color(color.r,color.g,color.b,color.a - 0.01f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.0f){
 				Parent.GetComponent<DrapItem>().StopMove();
 				Parent.GetComponent<DrapItem>().SetPosDefault_NotMoveEff();
 				soundPlay.PlayAudioFinishAction();
@@ -66,12 +66,12 @@ public class CleanMask : MonoBehaviour {
 			}
 		}else if(DoneAction1 && other.gameObject.name == "mask2"){
 			check = true;
-			Color dak = other.GetComponent<SpriteRenderer>().color;
+			Color color = other.GetComponent<SpriteRenderer>().color;
 			// In phase two, mask2 fades 0.013 per callback and is removed at 0.3, about 54
 			// callbacks from full alpha.
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.013f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.3f){
+			color = new Color(color.r,color.g,color.b,color.a - 0.013f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.3f){
 				Destroy(other.gameObject);
 			}
 		}

@@ -77,12 +77,12 @@ public class CleanWater : MonoBehaviour {
 
 			}
 			Check = true;
-			Color dak = other.GetComponent<SpriteRenderer>().color;
+			Color color = other.GetComponent<SpriteRenderer>().color;
 			// Alpha drops 0.015 per callback. The water is removed at 0.3, about 47 callbacks from
 			// full alpha.
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.015f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.3f){
+			color = new Color(color.r,color.g,color.b,color.a - 0.015f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.3f){
 				Destroy(other.gameObject);
 			}
 		}

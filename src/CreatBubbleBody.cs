@@ -45,11 +45,11 @@ public class CreatBubbleBody : MonoBehaviour {
 
 		    }
 			Check = true;
-			Color dak = other.GetComponent<SpriteRenderer>().color;
+			Color color = other.GetComponent<SpriteRenderer>().color;
 			// Alpha drops 0.015 per callback. From 1.0 it reaches 0.5 after about 34 callbacks.
-			dak = new Color(dak.r,dak.g,dak.b,dak.a - 0.015f);
-			other.GetComponent<SpriteRenderer>().color = dak;
-			if(dak.a <=  0.5f){
+			color = new Color(color.r,color.g,color.b,color.a - 0.015f);
+			other.GetComponent<SpriteRenderer>().color = color;
+			if(color.a <=  0.5f){
 				// Tags other than "1" to "3" show no bubble, but the foam is still destroyed.
 				if(other.gameObject.tag == "1"){
 					BubblesInBody[0].SetActive(true);

@@ -71,10 +71,10 @@ public class MomCleanWater : MonoBehaviour
                 }
             }
             Check = true;
-            Color ii = other.GetComponent<SpriteRenderer>().color;
-            ii = new Color(ii.r, ii.g, ii.b, ii.a - 0.015f);
-            other.GetComponent<SpriteRenderer>().color = ii;
-            if (ii.a <= 0.3f)
+            Color color = other.GetComponent<SpriteRenderer>().color;
+            color = new Color(color.r, color.g, color.b, color.a - 0.015f);
+            other.GetComponent<SpriteRenderer>().color = color;
+            if (color.a <= 0.3f)
             {
                 Destroy(other.gameObject);
             }

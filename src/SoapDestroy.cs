@@ -9,10 +9,10 @@ public class SoapDestroy : MonoBehaviour {
 		if (!IsDestroy || Time.timeScale == 0) {
 			return;
 		}
-		Color dak = GetComponent<SpriteRenderer>().color;
-		dak = new Color(dak.r,dak.g,dak.b,dak.a - speedFade);
-		GetComponent<SpriteRenderer>().color = dak;
-		if(dak.a <= 0f){
+		Color color = GetComponent<SpriteRenderer>().color;
+		color = new Color(color.r,color.g,color.b,color.a - speedFade);
+		GetComponent<SpriteRenderer>().color = color;
+		if(color.a <= 0f){
 			Destroy(this.gameObject);
 		}
 	}
