@@ -55,7 +55,7 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour
 
         if (www.error == null)
         {
-            JsonData = www.text.ToString();
+            JsonData = www.text;
             // Responses of 1000 characters or more are ignored.
             if (JsonData.Length < 1000)
             {
@@ -112,17 +112,17 @@ public class LoadAdsInApp_ZoneB : MonoBehaviour
         AppInAppGetter.SetLengthGameZoneB(ListDatagame.Length);
         ParseDataGame(xml.ChildNodes[1].ChildNodes[1].InnerText);
     }
-    public void ParseDataGame(string aaa)
+    public void ParseDataGame(string imageLink)
     {
         linkID = ListDatagame[indexGame];
 
-        if (aaa == "NONE")
+        if (imageLink == "NONE")
         {
             setImage();
         }
         else
         {
-            WWW requestImg = new WWW(aaa);
+            WWW requestImg = new WWW(imageLink);
             StartCoroutine(WaitForGetImage(requestImg));
         }
     }
