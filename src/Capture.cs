@@ -61,8 +61,7 @@ public class Capture : MonoBehaviour {
 		RenderTexture.active = renderTexture;
 		screenShot.ReadPixels(new Rect(0,0,renderTexture.width,renderTexture.height),0,0);
 		screenShot.Apply();
-		Sprite fff = Sprite.Create(screenShot,new Rect(0,0,screenShot.width,screenShot.height),new Vector2(0.5f,0.5f));
-		imgKhunghinh.sprite = fff;
+		imgKhunghinh.sprite = Sprite.Create(screenShot,new Rect(0,0,screenShot.width,screenShot.height),new Vector2(0.5f,0.5f));
 		// Gives the camera back to the screen and clears the active texture after the pixels have
 		// been read.
 		camera.targetTexture = null;

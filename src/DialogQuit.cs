@@ -72,10 +72,8 @@ public class DialogQuit : MonoBehaviour
             img1.SetActive(true);
             img2.SetActive(true);
             // Each tile fills itself. A tile with no data calls disableA back on this dialog.
-            AppInAppAdsZoneB img1b = (AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-            img1b.ShowAds();
-            AppInAppAdsZoneB img2b = (AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-            img2b.ShowAds();
+            img1.GetComponent<AppInAppAdsZoneB>().ShowAds();
+            img2.GetComponent<AppInAppAdsZoneB>().ShowAds();
             
         }
         else
@@ -92,13 +90,11 @@ public class DialogQuit : MonoBehaviour
 			// are deactivated.
 			if (img1.activeSelf)
 			{
-				AppInAppAdsZoneB img1b = (AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-				img1b.disableShit();
+				img1.GetComponent<AppInAppAdsZoneB>().disableShit();
 			}
             if (img2.activeSelf)
 			{
-                AppInAppAdsZoneB img2b = (AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-				img2b.disableShit();
+                img2.GetComponent<AppInAppAdsZoneB>().disableShit();
 			}
             img1.SetActive(false);
             img2.SetActive(false);
