@@ -39,7 +39,7 @@ public class DrapItemFlower : MonoBehaviour {
     void Done()
     {
 		// Rotation is reset before returning home, so the next use starts upright.
-		transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+		transform.localRotation = Quaternion.Euler(Vector3.zero);
         MyComponent.SetActive(false);
         Flowereff.SetActive(true);
         SoundPlay.PlayAudioFinishAction();

@@ -61,7 +61,7 @@ public class OpenWater : MonoBehaviour
 
     void Done()
     {
-        Control.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        Control.transform.localRotation = Quaternion.Euler(Vector3.zero);
         audio.Stop();
         Destroy(WatereffParticle.gameObject);
         NextItem.Active();

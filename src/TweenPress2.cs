@@ -34,7 +34,7 @@ public class TweenPress2 : MonoBehaviour {
 			if (DisableAnimator)
 			{
 				GetComponent<Animator>().enabled = false;
-				transform.localScale = new Vector3(1, 1, 1);
+				transform.localScale = Vector3.one;
 				transform.localRotation = Quaternion.Euler(Vector3.zero);
 			}
 			IsPress = true;
@@ -50,7 +50,7 @@ public class TweenPress2 : MonoBehaviour {
 	void PressUp()
 	{
 		TweenParms parms = new TweenParms();
-		parms.Prop("localScale", new Vector3(1, 1, 1));
+		parms.Prop("localScale", Vector3.one);
 		HOTween.To(transform, timeEff, parms);
 		Invoke("CallBack", timeEff);
 	}
